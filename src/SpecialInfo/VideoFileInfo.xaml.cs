@@ -1,0 +1,44 @@
+using System.Diagnostics;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using FolderEngine;
+
+namespace FolderVisualizer.SpecialInfo
+{
+    /// <summary>
+    /// Interaktionslogik für VideoFileInfo.xaml
+    /// </summary>
+    public partial class VideoFileInfo : UserControl
+    {
+        private readonly FileSystemItem _fileSystemItem;
+
+        public VideoFileInfo(FileSystemItem fileSystemItem)
+        {
+            this._fileSystemItem = fileSystemItem;
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opens Explorer with the video file selected.
+        /// </summary>
+        private void Hyperlink_OnClick(object sender, RoutedEventArgs e)
+        {
+            if (_fileSystemItem == null)
+            {
+                return;
+            }
+
+            // File.Exists returns false for a null path or a missing file, so a stale entry starts
+            // nothing.
+            if (!File.Exists(_fileSystemItem.FullPath))
+            {
+                return;
+            }
+
+            // shell execute /select, FullPath
+            var arguments = "/select, \"" + _fileSystemItem.FullPath + "\"";
+            Process.Start("explorer.exe", arguments);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using FolderEngine;
+using FolderVisualizer.Interfaces;
+
+namespace FolderVisualizer.SpecialInfoRule
+{
+    public class AudioFileInfoRule : ISpecialInfoRule
+    {
+        /// <summary>
+        /// Only plain files that the engine classed as AUDIO qualify. Folders and parent entries
+        /// never match.
+        /// </summary>
+        public bool IsSupported(FileSystemItem fileSystemItem)
+        {
+            if (fileSystemItem == null)
+            {
+                return false;
+            }
+
+            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.FILE)
+            {
+                return false;
+            }
+
+            if (fileSystemItem.FileType != FileTypes.AUDIO)
+            {
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

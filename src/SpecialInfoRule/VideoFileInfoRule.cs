@@ -1,0 +1,37 @@
+using FolderEngine;
+using FolderVisualizer.Interfaces;
+
+namespace FolderVisualizer.SpecialInfoRule
+{
+    public class VideoFileInfoRule : ISpecialInfoRule
+    {
+        /// <summary>
+        /// Only video files of at least 300 MB get the info icon.
+        /// </summary>
+        public bool IsSupported(FileSystemItem fileSystemItem)
+        {
+            if (fileSystemItem == null)
+            {
+                return false;
+            }
+
+            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.FILE)
+            {
+                return false;
+            }
+
+            if (fileSystemItem.FileType != FileTypes.VIDEO)
+            {
+                return false;
+            }
+
+            // mindestens 300 MB
+            if (fileSystemItem.Size < 314572800)
+            {
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

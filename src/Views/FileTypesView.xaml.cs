@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using FolderEngine;
+using FolderVisualizer.BehaviorPatterns;
+using FolderVisualizer.Models;
+using FolderVisualizer.ViewModels;
+
+namespace FolderVisualizer.Views
+{
+    /// <summary>
+    /// Interaction logic for FileTypesView.xaml
+    /// </summary>
+    public partial class FileTypesView : UserControl
+    {
+        public FileTypesView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A click anywhere inside a file type row sends that row's item as the new filter. The
+        /// cast assumes the click source is a FrameworkElement. Items of type Nothing send no
+        /// message.
+        /// </summary>
+        private void UIElement_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            var item = ((FrameworkElement)e.OriginalSource).DataContext as FileTypeItem;
+            if (item == null)
+                return;
+            if (item.FileType == FileTypes.Nothing)
+                return;
+            Mediator.Instance.NotifyColleagues(MediatorMessages.ChangeFilterView, item);
+        }
+    }
+}
