@@ -13,7 +13,7 @@ using AbApi;
 using AbCommons.Collections;
 using AbCommons.Enums;
 using AbGui;
-using AbGui.Commands;
+using FolderVisualizer.MVVMHelper;
 using AbGui.Controls.NotifyIcon;
 using AbGui.NotifyIcon;
 using AbSettings;
@@ -94,9 +94,8 @@ namespace FolderVisualizer
 			Dispatcher.UnhandledException += Dispatcher_UnhandledException;
 			System.Windows.Forms.Application.ThreadException += Application_ThreadException;
 
-			// Milliseconds is only the 0-999 component of the span. A startup of 1.25 s logs
-			// "250ms".
-			G.log("Static initialization took: " + (DateTime.Now - startupTime).Milliseconds + "ms");
+			// TotalMilliseconds is the whole span, so a startup of 1.25 s logs "1250ms".
+			G.log("Static initialization took: " + (DateTime.Now - startupTime).TotalMilliseconds + "ms");
 
 			InitApp();
 		}
@@ -121,7 +120,7 @@ namespace FolderVisualizer
 				}
 
 			});
-			G.log("AbAPICall initialization finished after: " + (DateTime.Now - startupTime).Milliseconds + "ms");
+			G.log("AbAPICall initialization finished after: " + (DateTime.Now - startupTime).TotalMilliseconds + "ms");
 			G.log(G.Language.GetEntry("AbCore.AbUpdater.MessageConnect"));
 
 			// AppName is required because the mutex name and the title and update-name fallbacks
@@ -138,10 +137,9 @@ namespace FolderVisualizer
 
 			G.log("Logging initialize");
 
-			// The install date is written only while the stored flag is missing or true.
-			// SettingKeyIsVeryFirstTimeInstall is then set to false, but
-			// SettingKeyVeryFirstTimeInstallDate is the key read here.
-			var isVeryFirstInstall = G.Sk.GetValue("SettingKeyVeryFirstTimeInstallDate", true);
+			// The install date is written only while the stored flag is missing or true;
+			// SettingKeyIsVeryFirstTimeInstall is then set to false, so it is written once.
+			var isVeryFirstInstall = G.Sk.GetValue("SettingKeyIsVeryFirstTimeInstall", true);
 			if (isVeryFirstInstall)
 			{
 				G.Sk.SetEntry("SettingKeyVeryFirstTimeInstallDate", DateTime.Now);
@@ -193,8 +191,8 @@ namespace FolderVisualizer
 							model.Text = C.L.NoUpdateFound;
 							model.ButtonText = C.L.MsgBox_OK;
 							model.UniqueIgnoreKey = "Default.NoUpdatesFoundIgnoreKey";
-							model.ButtonCommand = new DelegateCommand(o => NotificationScheduler.Instance.CloseBalloon());
-							model.IgnoreButtonCommand = new DelegateCommand(o => model.IgnoreThisBalloonInTheFuture());
+							model.ButtonCommand = new RelayCommand(o => NotificationScheduler.Instance.CloseBalloon());
+							model.IgnoreButtonCommand = new RelayCommand(o => model.IgnoreThisBalloonInTheFuture());
 
 							defaultNotificationPopup.DataContext = model;
 							C.N.Balloon(defaultNotificationPopup, 20000, PopupAnimation.Slide);

@@ -482,6 +482,12 @@ namespace FolderVisualizer
         [DefaultValue("Click here to open the folder."), German("Klicken Sie hier, um den Ordner zu öffnen.")]
         public string OpenFolder { get; set; }
 
+        [DefaultValue("Open in folder"), German("Im Ordner anzeigen")]
+        public string OpenInFolder { get; set; }
+
+        [DefaultValue("Copy path"), German("Pfad kopieren")]
+        public string CopyPath { get; set; }
+
         [DefaultValue("Fileinfo"), German("Dateiinfo")]
         public string FileInfo { get; set; }
 

@@ -18,22 +18,22 @@ namespace FolderVisualizer.Factories
             string fileTypeName = "";
             switch (fileType)
             {
-                case FileTypes.AUDIO:
+                case FileTypes.Audio:
                     fileTypeName = Language.Instance.FileTypesAudio;
                     break;
-                case FileTypes.COMPRESSED:
+                case FileTypes.Compressed:
                     fileTypeName = Language.Instance.FileTypesCompressed;
                     break;
-                case FileTypes.DOCUMENT:
+                case FileTypes.Document:
                     fileTypeName = Language.Instance.FileTypesDocuments;
                     break;
-                case FileTypes.PICTURE :
+                case FileTypes.Picture :
                     fileTypeName = Language.Instance.FileTypesPictures;
                     break;
-                case FileTypes.UNKNOWN:
+                case FileTypes.Other:
                     fileTypeName = Language.Instance.FileTypesOther;
                     break;
-                case FileTypes.VIDEO:
+                case FileTypes.Video:
                     fileTypeName = Language.Instance.FileTypesVideo;
                     break;
             }

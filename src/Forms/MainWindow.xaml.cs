@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using AbCommons.AbUpdater;
 using AbGui;
-using AbGui.Commands;
 using AbGui.Controls.NotifyIcon;
 using AbGui.NotifyIcon;
 using AbSettings;
@@ -27,9 +25,11 @@ namespace FolderVisualizer.Forms
 
 		public MainWindow()
 		{
-			G.log("MainWindow constructor called after static initialization: " + (DateTime.Now - App.startupTime).Milliseconds + "ms");
+			G.log("MainWindow constructor called after static initialization: " + (DateTime.Now - App.startupTime).TotalMilliseconds + "ms");
 			Instance = this;
 			InitializeComponent();
+			// App.SetForegroundWindow finds the running window by this title.
+			Title = G.S.ApplicationTitle;
 			customWindowStyle1.MainWindow = this;
 			// A saved position is applied per axis only when it lies inside some screen's working
 			// area, checked independently for X and Y. Otherwise the default placement is kept.
@@ -121,7 +121,7 @@ namespace FolderVisualizer.Forms
 		private void m_window_Loaded(object sender, RoutedEventArgs e)
 		{
 			AppReady();
-			G.log("MainWindow Loaded finished after calling Regscreen-Test after: " + (DateTime.Now - App.startupTime).Milliseconds + "ms" + " (" + closedBecauseDoesntWantToRegister + ")");
+			G.log("MainWindow Loaded finished after calling Regscreen-Test after: " + (DateTime.Now - App.startupTime).TotalMilliseconds + "ms" + " (" + closedBecauseDoesntWantToRegister + ")");
 		}
 
 		private void AppReady()

@@ -92,4 +92,6 @@ namespace JalviNia
         public SetSelectedEventHandler<T> OnNeedMoreItems { get; set; }
     }
 
+    public delegate void SetSelectedEventHandler<T>(ItemsControl container, SetSelectedInfo<T> info);
+
 }

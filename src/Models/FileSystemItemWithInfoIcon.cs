@@ -56,7 +56,7 @@ namespace FolderVisualizer.Models
         /// </summary>
         public FileSystemItemWithInfoIcon(FileSystemItem fileSystemItem)
         {
-            this.FileSystemItem = fileSystemItem ?? new FileSystemItem("..", "..", 0, FileSystemItemTypeEnum.FILE);
+            this.FileSystemItem = fileSystemItem ?? new FileSystemItem("..", "..", 0, FileSystemItemTypeEnum.File);
 
             // Any item named "..", passed in or created above, is retyped to PARENT_DIR before the
             // rules run, so file-only rules do not match it.

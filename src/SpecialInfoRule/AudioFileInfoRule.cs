@@ -16,12 +16,12 @@ namespace FolderVisualizer.SpecialInfoRule
                 return false;
             }
 
-            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.FILE)
+            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.File)
             {
                 return false;
             }
 
-            if (fileSystemItem.FileType != FileTypes.AUDIO)
+            if (fileSystemItem.FileType != FileTypes.Audio)
             {
                 return false;
             }

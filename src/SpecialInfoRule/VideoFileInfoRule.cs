@@ -15,12 +15,12 @@ namespace FolderVisualizer.SpecialInfoRule
                 return false;
             }
 
-            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.FILE)
+            if (fileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.File)
             {
                 return false;
             }
 
-            if (fileSystemItem.FileType != FileTypes.VIDEO)
+            if (fileSystemItem.FileType != FileTypes.Video)
             {
                 return false;
             }

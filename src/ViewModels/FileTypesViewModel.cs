@@ -38,6 +38,7 @@ namespace FolderVisualizer.ViewModels
         /// </summary>
         private DateTime _lastCheck;
         private List<FileTypeItem> _fileTypesCollection;
+        private List<PieModel> _pieModels;
         private ObservableCollection<FileTypesFilterClass> _fileTypesFilterClasses;
         
         private FileTypes _fileTypesFilter;
@@ -97,6 +98,19 @@ namespace FolderVisualizer.ViewModels
             set
             {
                 _fileTypesCollection = value;
+            }
+        }
+
+        /// <summary>
+        /// One slice per file type of FileTypesCollection, for the graphical view.
+        /// </summary>
+        public List<PieModel> PieModels
+        {
+            get { return _pieModels; }
+            set
+            {
+                _pieModels = value;
+                InvokePropertyChanged("PieModels");
             }
         }
 
@@ -206,6 +220,8 @@ namespace FolderVisualizer.ViewModels
             Mediator.Instance.Register(MediatorMessages.Rescan, Rescan);
             Mediator.Instance.Register(MediatorMessages.AllDrivesInitialized, AllDrivesInitialized);
             Mediator.Instance.Register(MediatorMessages.ChangeFilterView, ChangeFilterView);
+            Mediator.Instance.Register(MediatorMessages.ViewingChart, ViewingChart);
+            Mediator.Instance.Register(MediatorMessages.ViewingList, ViewingList);
 
             // Starting the clock here means the first rebuild during a scan waits until more than
             // three seconds after construction.
@@ -254,6 +270,18 @@ namespace FolderVisualizer.ViewModels
             Mediator.Instance.NotifyColleagues(MediatorMessages.ViewingList, null);
         }
 
+        private void ViewingChart(object obj)
+        {
+            ListVisibility = Visibility.Collapsed;
+            PieChartVisibility = Visibility.Visible;
+        }
+
+        private void ViewingList(object obj)
+        {
+            ListVisibility = Visibility.Visible;
+            PieChartVisibility = Visibility.Collapsed;
+        }
+
         #endregion
 
         #region Callbacks
@@ -278,7 +306,7 @@ namespace FolderVisualizer.ViewModels
             lock (baseList)
             lock (_internalFileEntries)
             {
-                foreach (var item in arg.Entry.Traverse().Where(fileSystemItem => fileSystemItem.FileSystemItemType == FileSystemItemTypeEnum.FileEntry))
+                foreach (var item in arg.Entry.Traverse().Where(fileSystemItem => fileSystemItem.FileSystemItemType == FileSystemItemTypeEnum.File))
                     baseList.Add(new FileSystemItemWithInfoIcon(item));
             }
             // Throttle: new entries are always collected, but a background rebuild starts only if
@@ -336,8 +364,8 @@ namespace FolderVisualizer.ViewModels
         }
 
         /// <summary>
-        /// Runs on the thread that sends the message, without taking baseList. It also sets the
-        /// filter field directly, so the visibility properties are not reset.
+        /// Runs on the thread that sends the message, without taking baseList. The filter goes back
+        /// to Overview through its property, so the filter box and the panels follow.
         /// </summary>
         private void Rescan(object obj)
         {
@@ -346,7 +374,7 @@ namespace FolderVisualizer.ViewModels
             _internalFileEntries.Clear();
             SelectedFileSystemItems.Clear();
             FileTypesCollection.Clear();
-            _fileTypesFilter = FileTypes.Overview;
+            SelectedFileTypesFilter = FileTypes.Overview;
             baseList.Clear();
             InvokePropertyChanged("FileTypesCollection");
         }
@@ -382,8 +410,8 @@ namespace FolderVisualizer.ViewModels
                 if (fileSystemItem != null)
                 {
                     // ".." is the "go up" entry. It falls back to the whole data set, measured
-                    // against the total drive size. Other paths match by plain string prefix, so
-                    // "C:\Foo" also matches "C:\FooBar".
+                    // against the total drive size. Other paths match by plain string prefix; a
+                    // folder's path ends with the separator, so "C:\Foo\" does not match "C:\FooBar\".
                     if (fileSystemItem.FullPath != "..")
                         filesCollectionSource =
                             baseList.Where(p => p.FileSystemItem.FullPath.StartsWith(fileSystemItem.FullPath)).ToList();
@@ -432,6 +460,7 @@ namespace FolderVisualizer.ViewModels
                 // GetFilesCorrespondingToSelection, however, is taken on whichever instance is
                 // current.
                 FileTypesCollection = tempCollection;
+                PieModels = tempCollection.Select(p => new PieModel { Name = p.FileTypeName, SizeValue = p.FileTypeSizeValue }).ToList();
 
                 _lastCheck = DateTime.Now;
 

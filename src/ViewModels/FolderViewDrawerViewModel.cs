@@ -114,6 +114,18 @@ namespace FolderVisualizer.ViewModels
             Mediator.Instance.Register(MediatorMessages.FolderChanged, FolderChanged);
             Mediator.Instance.Register(MediatorMessages.Rescan, Rescan);
             Mediator.Instance.Register(MediatorMessages.DisplayDrawerInfoText, DisplayDrawerInfoText);
+            Mediator.Instance.Register(MediatorMessages.ViewingChart, ViewingChart);
+        }
+
+        /// <summary>
+        /// The first time the graphical view opens (remembered in G.Sk), the drawer hint plays.
+        /// </summary>
+        private void ViewingChart(object obj)
+        {
+            if (G.Sk.GetValue("Defaults.DrawerInfoTextShown", false))
+                return;
+            G.Sk.SetEntry("Defaults.DrawerInfoTextShown", true);
+            Mediator.Instance.NotifyColleagues(MediatorMessages.DisplayDrawerInfoText, null);
         }
 
         /// <summary>

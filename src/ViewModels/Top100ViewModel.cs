@@ -29,6 +29,7 @@ namespace FolderVisualizer.ViewModels
         private DateTime _lastCheck;
         private readonly Dictionary<int, List<FileSystemItem>> _internalFileEntries;
         private List<FileSystemItem> _top100Collection;
+        private List<PieModel> _pieModels;
         private Visibility _listVisibility;
         private Visibility _pieChartVisibility;
         /// <summary>
@@ -50,6 +51,19 @@ namespace FolderVisualizer.ViewModels
             {
                 _top100Collection = value;
                 InvokePropertyChanged(nameof(Top100Collection));
+            }
+        }
+
+        /// <summary>
+        /// One slice per file of Top100Collection, for the graphical view.
+        /// </summary>
+        public List<PieModel> PieModels
+        {
+            get => _pieModels;
+            set
+            {
+                _pieModels = value;
+                InvokePropertyChanged(nameof(PieModels));
             }
         }
 
@@ -122,6 +136,8 @@ namespace FolderVisualizer.ViewModels
             Mediator.Instance.Register(MediatorMessages.FolderChanged, FolderChanged);
             Mediator.Instance.Register(MediatorMessages.ScanningHasStarted, ScanningHasStarted);
             Mediator.Instance.Register(MediatorMessages.Rescan, Rescan);
+            Mediator.Instance.Register(MediatorMessages.ViewingChart, ViewingChart);
+            Mediator.Instance.Register(MediatorMessages.ViewingList, ViewingList);
 
             PieChartVisibility = Visibility.Collapsed;
             ListVisibility = Visibility.Visible;
@@ -238,10 +254,22 @@ namespace FolderVisualizer.ViewModels
             Mediator.Instance.NotifyColleagues(MediatorMessages.ViewingChart, null);
         }
 
+        private void ViewingChart(object obj)
+        {
+            ListVisibility = Visibility.Collapsed;
+            PieChartVisibility = Visibility.Visible;
+        }
+
+        private void ViewingList(object obj)
+        {
+            ListVisibility = Visibility.Visible;
+            PieChartVisibility = Visibility.Collapsed;
+        }
+
         /// <summary>
         /// ".." takes the first 100 entries unfiltered. Any other path keeps entries whose full
-        /// path starts with it. An empty path matches every entry. The test is a plain prefix test,
-        /// so "C:\Data" also matches "C:\Data2\x.bin".
+        /// path starts with it. An empty path matches every entry. The test is a plain prefix test;
+        /// a folder's path ends with the separator, so "C:\Data\" does not match "C:\Data2\x.bin".
         /// </summary>
         private void CalculateTop100(string path = "")
         {
@@ -263,6 +291,7 @@ namespace FolderVisualizer.ViewModels
                         var res = baseList.Where(p => p.FullPath.StartsWith(path));
                         Top100Collection = res.Take(100).ToList();
                     }
+                    PieModels = Top100Collection.Select(p => new PieModel { Name = p.Name, SizeValue = p.Size }).ToList();
                 }
 
                 // Shell descriptions are fetched only for the at most 100 shown entries, and only

@@ -19,7 +19,7 @@ namespace FolderVisualizer.Views
 
 		/// <summary>
 		/// Clicking the ".." row goes up to its ParentItem. Any other row changes the folder only
-		/// for a non-empty item of type File; everything else is ignored.
+		/// for a non-empty item of type Folder; everything else is ignored.
 		/// </summary>
 		private void OverViewDetailedListView_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
@@ -34,7 +34,7 @@ namespace FolderVisualizer.Views
 				return;
 			}
 
-			if (item.FileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.File ||
+			if (item.FileSystemItem.FileSystemItemType != FileSystemItemTypeEnum.Folder ||
 			    item.FileSystemItem.Size == 0)
 				return;
 
