@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using AbFlexTrans;
@@ -16,9 +16,14 @@ namespace FolderVisualizer
         {
             InitializeComponent();
             LanguageManager.InitializeLanguageManager(G.Sk);
-            var languages = LanguageManager.Instance.GetSupportedLanguages();
-            LanguageComboBox.ItemsSource = languages;
-            LanguageComboBox.SelectedItem = languages.FirstOrDefault(l => l.LanguageCultureName == G.Language.LanguageCultureName);
+            foreach (var language in LanguageManager.Instance.GetSupportedLanguages())
+            {
+                // Each language by its own name, e.g. "Deutsch".
+                var item = new ComboBoxItem { Content = CultureInfo.GetCultureInfo(language.LanguageCultureName).NativeName, Tag = language };
+                LanguageComboBox.Items.Add(item);
+                if (language.LanguageCultureName == G.Language.LanguageCultureName)
+                    LanguageComboBox.SelectedItem = item;
+            }
         }
 
         /// <summary>
@@ -26,7 +31,7 @@ namespace FolderVisualizer
         /// </summary>
         private void LanguageComboBox_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var language = LanguageComboBox.SelectedItem as LanguageInfo;
+            var language = (LanguageComboBox.SelectedItem as ComboBoxItem)?.Tag as LanguageInfo;
             if (language == null || language.LanguageCultureName == G.Language.LanguageCultureName)
                 return;
             G.Language = language;

@@ -30,7 +30,6 @@ namespace AbCommons.Enums
 {
 	public enum LicenseTypeEnum
 	{
-		Free,
 		PowerUser
 	}
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.Reflection;
 using AbSettings;
 using AbSettingsKeeper;
@@ -25,14 +24,6 @@ namespace AbFlexTrans
 		{
 			string value;
 			return Entries.TryGetValue(key, out value) ? value : string.Empty;
-		}
-
-		/// <summary>
-		/// The language's own name, e.g. "Deutsch", as a list shows it.
-		/// </summary>
-		public override string ToString()
-		{
-			return CultureInfo.GetCultureInfo(LanguageCultureName).NativeName;
 		}
 	}
 
