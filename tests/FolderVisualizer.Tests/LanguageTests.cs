@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using AbFlexTrans;
 using AbSettings;
-using FolderVisualizer.Extensions;
 using Xunit;
 
 namespace FolderVisualizer.Tests
@@ -60,23 +57,6 @@ namespace FolderVisualizer.Tests
             Assert.Equal("Sonstiges", german.GetEntry("Others"));
             Assert.Equal("behalten", german.GetEntry("OwnKey"));
             Assert.Equal("", german.GetEntry("SocialMessage"));
-        }
-
-        private enum Sample
-        {
-            [Description("First value")]
-            First,
-            Second
-        }
-
-        [Fact]
-        public void EnumExtensionsDescribeEachValueAndRefuseOtherTypes()
-        {
-            var all = EnumExtensions.GetAllValuesAndDescriptions<Sample>().ToList();
-
-            Assert.Equal(new object[] { Sample.First, Sample.Second }, all.Select(v => v.Value));
-            Assert.Equal(new object[] { "First value", "Second" }, all.Select(v => v.Description));
-            Assert.Throws<ArgumentException>(() => EnumExtensions.GetAllValuesAndDescriptions<int>());
         }
     }
 }

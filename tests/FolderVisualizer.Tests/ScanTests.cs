@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -64,6 +65,20 @@ namespace FolderVisualizer.Tests
             Assert.Equal(FileTypes.Compressed, added.Single(a => a.Entry.Name == "archive.zip").Entry.FileType);
             Assert.Equal(FileTypes.Document, added.Single(a => a.Entry.Name == "notes.txt").Entry.FileType);
             Assert.Equal(0UL, added.Single(a => a.Entry.Name == "Empty").Entry.Size);
+        }
+
+        [Fact]
+        public void ALinkedFolderIsListedButNotEntered()
+        {
+            var link = Path.Combine(_root, "Music", "Loop");
+            Process.Start(new ProcessStartInfo("ln", "-s \"" + _root + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
+
+            var music = new SearchEngine().FindAllFilesIn(_root).Single(i => i.Name == "Music");
+
+            var loop = music.Children.Single(c => c.Name == "Loop");
+            Assert.Equal(FileSystemItemTypeEnum.Folder, loop.FileSystemItemType);
+            Assert.Empty(loop.Children);
+            Assert.Equal(1300UL, music.Size);
         }
 
         [Fact]
