@@ -15,7 +15,7 @@ namespace AbSettings
 	{
 		private static readonly object LogLock = new object();
 		private static SettingsKeeper _sk;
-		private static LanguageInfo _language = new LanguageInfo("en");
+		private static LanguageInfo _language;
 
 		public static event EventHandler CurrentLanguageChanged = delegate { };
 
@@ -32,12 +32,16 @@ namespace AbSettings
 
 		public static string Affiliate { get; set; }
 
+		/// <summary>
+		/// Kept in Sk, so the choice holds at the next start; English while nothing is stored.
+		/// </summary>
 		public static LanguageInfo Language
 		{
-			get { return _language; }
+			get { return _language ?? (_language = new LanguageInfo(Sk.GetValue("Defaults.Language", "en"))); }
 			set
 			{
 				_language = value;
+				Sk.SetEntry("Defaults.Language", value?.LanguageCultureName);
 				CurrentLanguageChanged(null, EventArgs.Empty);
 			}
 		}

@@ -9,7 +9,9 @@ namespace FolderVisualizer.Utils
 
         /// <summary>
         /// The first start takes the named mutex for its lifetime. A second start brings the running
-        /// instance's window forward and ends itself.
+        /// instance's window forward and ends itself. WPF loads StartupUri after Startup even when
+        /// Shutdown was called, and StartupUri may not be set to null, so that navigation is
+        /// cancelled: no main window is built.
         /// </summary>
         public static void Make(string name, Application app)
         {
@@ -19,6 +21,7 @@ namespace FolderVisualizer.Utils
                 return;
 
             App.SetForegroundWindow();
+            app.Navigating += (sender, args) => args.Cancel = true;
             app.Shutdown();
         }
     }

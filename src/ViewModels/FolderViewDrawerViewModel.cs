@@ -166,22 +166,23 @@ namespace FolderVisualizer.ViewModels
 
         #region Callbacks
         /// <summary>
-        /// The previous item is always collapsed and deselected first, even when the new argument
-        /// is not a wrapped item. In that case nothing stays highlighted.
+        /// Only a wrapped item (the detail list's navigation) moves the highlight: the previous
+        /// item is collapsed and deselected first. A plain item, the tree's own selection, leaves
+        /// the tree as it is.
         /// </summary>
         private void FolderChanged(object obj)
         {
             Task.Factory.StartNew(() =>
                 {
                     var fileSystemItemWithInfoIcon = obj as FileSystemItemWithInfoIcon;
+                    if (fileSystemItemWithInfoIcon == null)
+                        return;
                     if (_lastSelectedItem != null)
                     {
                         _lastSelectedItem.FileSystemItem.IsExpanded = false;
                         _lastSelectedItem.FileSystemItem.IsSelected = false;
                     }
 
-                    if (fileSystemItemWithInfoIcon == null)
-                        return;
                     fileSystemItemWithInfoIcon.FileSystemItem.IsExpanded = true;
                     fileSystemItemWithInfoIcon.FileSystemItem.IsSelected = true;
                     _lastSelectedItem = fileSystemItemWithInfoIcon;

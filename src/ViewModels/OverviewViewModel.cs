@@ -167,10 +167,13 @@ namespace FolderVisualizer.ViewModels
         }
 
         /// <summary>
-        /// Empties the scanned drives' results in every view and scans the same paths again.
+        /// Empties the scanned drives' results in every view and scans the same paths again. Does
+        /// nothing while a scan runs or before any drive was scanned.
         /// </summary>
         private void Rescan(object obj)
         {
+            if (_scanners.Values.Any(s => s.IsScanning) || !Drives.Any(d => d.GotScanned))
+                return;
             Mediator.Instance.NotifyColleagues(MediatorMessages.Rescan, null);
             var scannedDrives = Drives.Where(d => d.GotScanned).ToList();
             foreach (var drive in scannedDrives)
