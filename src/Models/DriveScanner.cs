@@ -95,11 +95,13 @@ namespace FolderVisualizer.Models
         }
 
         /// <summary>
-        /// Runs on the thread that called RunWorkerAsync. Status reads completed even when the scan
-        /// failed; the error is then rethrown there and OnScanningFinished is not raised.
+        /// Runs on the thread that called RunWorkerAsync. IsScanning is reset and Status reads
+        /// completed even when the scan failed; the error is then rethrown there and
+        /// OnScanningFinished is not raised.
         /// </summary>
         private void BackgroundWorkerFinished(object sender, RunWorkerCompletedEventArgs e)
         {
+            IsScanning = false;
             FileSystemItem.Status = Language.Instance.ScanCompleted;
             if (e.Error != null)
             {

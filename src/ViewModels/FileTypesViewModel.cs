@@ -255,8 +255,9 @@ namespace FolderVisualizer.ViewModels
             if (!File.Exists(itemWithInfoIcon.FileSystemItem.FullPath))
                 return;
             // With the "/select," switch, Explorer opens the containing folder with this file
-            // highlighted. It does not open the file itself.
-            var argument = "/select, " + itemWithInfoIcon.FileSystemItem.FullPath;
+            // highlighted. It does not open the file itself. The quotes keep a path with spaces or
+            // commas as one argument.
+            var argument = "/select, \"" + itemWithInfoIcon.FileSystemItem.FullPath + "\"";
             Process.Start("explorer.exe", argument);
         }
 
@@ -364,19 +365,24 @@ namespace FolderVisualizer.ViewModels
         }
 
         /// <summary>
-        /// Runs on the thread that sends the message, without taking baseList. The filter goes back
-        /// to Overview through its property, so the filter box and the panels follow.
+        /// Runs on the thread that sends the message. It takes both locks in NewEntryCallback's
+        /// order, so a background rebuild never enumerates the lists while they are cleared. The
+        /// filter goes back to Overview through its property, so the filter box and the panels follow.
         /// </summary>
         private void Rescan(object obj)
         {
             IsProgressActive = true;
             ProgressVisibility = Visibility.Visible;
-            _internalFileEntries.Clear();
-            SelectedFileSystemItems.Clear();
-            FileTypesCollection.Clear();
-            SelectedFileTypesFilter = FileTypes.Overview;
-            baseList.Clear();
-            InvokePropertyChanged("FileTypesCollection");
+            lock (baseList)
+            lock (_internalFileEntries)
+            {
+                _internalFileEntries.Clear();
+                SelectedFileSystemItems.Clear();
+                FileTypesCollection.Clear();
+                SelectedFileTypesFilter = FileTypes.Overview;
+                baseList.Clear();
+                InvokePropertyChanged("FileTypesCollection");
+            }
         }
 
         private void AllDrivesInitialized(object o)
@@ -410,11 +416,12 @@ namespace FolderVisualizer.ViewModels
                 if (fileSystemItem != null)
                 {
                     // ".." is the "go up" entry. It falls back to the whole data set, measured
-                    // against the total drive size. Other paths match by plain string prefix; a
-                    // folder's path ends with the separator, so "C:\Foo\" does not match "C:\FooBar\".
+                    // against the total drive size. Other paths match by prefix, ignoring case as
+                    // Windows paths do; a folder's path ends with the separator, so "C:\Foo\" does
+                    // not match "C:\FooBar\".
                     if (fileSystemItem.FullPath != "..")
                         filesCollectionSource =
-                            baseList.Where(p => p.FileSystemItem.FullPath.StartsWith(fileSystemItem.FullPath)).ToList();
+                            baseList.Where(p => p.FileSystemItem.FullPath.StartsWith(fileSystemItem.FullPath, StringComparison.OrdinalIgnoreCase)).ToList();
                     else
                     {
                         parentSize = _totalDriveSize;

@@ -25,6 +25,7 @@ namespace FolderVisualizer.ViewModels
         private List<FileSystemItem> _drivesCollection;
         private object _selectedItem;
         private FileSystemItemWithInfoIcon _lastSelectedItem;
+        private readonly object _lastSelectedItemLock = new object();
         private bool _isOpen;
         private bool _isFirstTimeChart;
         private Visibility _infoWindowVisibility;
@@ -168,7 +169,8 @@ namespace FolderVisualizer.ViewModels
         /// <summary>
         /// Only a wrapped item (the detail list's navigation) moves the highlight: the previous
         /// item is collapsed and deselected first. A plain item, the tree's own selection, leaves
-        /// the tree as it is.
+        /// the tree as it is. Two quick changes run one after the other, so only one item stays
+        /// highlighted.
         /// </summary>
         private void FolderChanged(object obj)
         {
@@ -177,15 +179,18 @@ namespace FolderVisualizer.ViewModels
                     var fileSystemItemWithInfoIcon = obj as FileSystemItemWithInfoIcon;
                     if (fileSystemItemWithInfoIcon == null)
                         return;
-                    if (_lastSelectedItem != null)
+                    lock (_lastSelectedItemLock)
                     {
-                        _lastSelectedItem.FileSystemItem.IsExpanded = false;
-                        _lastSelectedItem.FileSystemItem.IsSelected = false;
-                    }
+                        if (_lastSelectedItem != null)
+                        {
+                            _lastSelectedItem.FileSystemItem.IsExpanded = false;
+                            _lastSelectedItem.FileSystemItem.IsSelected = false;
+                        }
 
-                    fileSystemItemWithInfoIcon.FileSystemItem.IsExpanded = true;
-                    fileSystemItemWithInfoIcon.FileSystemItem.IsSelected = true;
-                    _lastSelectedItem = fileSystemItemWithInfoIcon;
+                        fileSystemItemWithInfoIcon.FileSystemItem.IsExpanded = true;
+                        fileSystemItemWithInfoIcon.FileSystemItem.IsSelected = true;
+                        _lastSelectedItem = fileSystemItemWithInfoIcon;
+                    }
                 });
 
         }

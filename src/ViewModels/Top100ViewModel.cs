@@ -33,7 +33,7 @@ namespace FolderVisualizer.ViewModels
         private Visibility _listVisibility;
         private Visibility _pieChartVisibility;
         /// <summary>
-        /// Holds file entries only, never folders. After a scan finishes it is replaced by a copy
+        /// Holds file entries only, never folders. After a scan finishes it is refilled from a copy
         /// sorted by size, largest first, so the first 100 entries are then the largest files.
         /// </summary>
         private List<FileSystemItem> baseList;
@@ -211,12 +211,17 @@ namespace FolderVisualizer.ViewModels
         private void ScanningFinishedCallback(object obj)
         {
             // Sorting runs on a background task to keep the UI thread responsive. The sorted copy
-            // replaces baseList instead of sorting in place.
+            // goes back into baseList under its lock, so the lock object stays the same and no
+            // entry or rescan comes in between.
             Task.Factory.StartNew(() =>
             {
-                var fileSystemItems = baseList.OrderByDescending(p => p.Size).ToList();
-                baseList = fileSystemItems;
-                CalculateTop100();
+                lock (baseList)
+                {
+                    var fileSystemItems = baseList.OrderByDescending(p => p.Size).ToList();
+                    baseList.Clear();
+                    baseList.AddRange(fileSystemItems);
+                    CalculateTop100();
+                }
             });
         }
 
@@ -239,9 +244,14 @@ namespace FolderVisualizer.ViewModels
         {
             ProgressVisibility = Visibility.Visible;
             IsProgressActive = true;
-            // Both lists are emptied in place, so the next scan collects from nothing.
-            Top100Collection.Clear();
-            baseList.Clear();
+            // Both lists are emptied in place under their locks, in CalculateTop100's order, so the
+            // next scan collects from nothing.
+            lock (baseList)
+            lock (Top100Collection)
+            {
+                Top100Collection.Clear();
+                baseList.Clear();
+            }
         }
 
         private void ShowListView(object obj)
@@ -268,8 +278,8 @@ namespace FolderVisualizer.ViewModels
 
         /// <summary>
         /// ".." takes the first 100 entries unfiltered. Any other path keeps entries whose full
-        /// path starts with it. An empty path matches every entry. The test is a plain prefix test;
-        /// a folder's path ends with the separator, so "C:\Data\" does not match "C:\Data2\x.bin".
+        /// path starts with it, ignoring case as Windows paths do. An empty path matches every entry.
+        /// A folder's path ends with the separator, so "C:\Data\" does not match "C:\Data2\x.bin".
         /// </summary>
         private void CalculateTop100(string path = "")
         {
@@ -288,7 +298,7 @@ namespace FolderVisualizer.ViewModels
                     }
                     else
                     {
-                        var res = baseList.Where(p => p.FullPath.StartsWith(path));
+                        var res = baseList.Where(p => p.FullPath.StartsWith(path, StringComparison.OrdinalIgnoreCase));
                         Top100Collection = res.Take(100).ToList();
                     }
                     PieModels = Top100Collection.Select(p => new PieModel { Name = p.Name, SizeValue = p.Size }).ToList();

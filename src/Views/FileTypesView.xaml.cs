@@ -19,13 +19,12 @@ namespace FolderVisualizer.Views
         }
 
         /// <summary>
-        /// A click anywhere inside a file type row sends that row's item as the new filter. The
-        /// cast assumes the click source is a FrameworkElement. Items of type Nothing send no
-        /// message.
+        /// A click anywhere inside a file type row sends that row's item as the new filter. A click
+        /// source that is no FrameworkElement, and items of type Nothing, send no message.
         /// </summary>
         private void UIElement_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var item = ((FrameworkElement)e.OriginalSource).DataContext as FileTypeItem;
+            var item = (e.OriginalSource as FrameworkElement)?.DataContext as FileTypeItem;
             if (item == null)
                 return;
             if (item.FileType == FileTypes.Nothing)

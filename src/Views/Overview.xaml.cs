@@ -24,7 +24,7 @@ namespace FolderVisualizer.Views
 		private void OverViewDetailedListView_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			var originalSource = e.OriginalSource as FrameworkElement;
-			var item = originalSource.DataContext as FileSystemItemWithInfoIcon;
+			var item = originalSource?.DataContext as FileSystemItemWithInfoIcon;
 
 			if (item == null) return;
 
@@ -48,7 +48,7 @@ namespace FolderVisualizer.Views
 		private void OverViewListView_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			var originalSource = e.OriginalSource as FrameworkElement;
-			var item = originalSource.DataContext as FileSystemItem;
+			var item = originalSource?.DataContext as FileSystemItem;
 
 			if (item == null) return;
 
