@@ -43,23 +43,22 @@ namespace FolderVisualizer
 		{
 			try
 			{
-				foreach (var settingsProperty in FolderVisualizer.Properties.Settings.Default.Properties)
+				foreach (var property in FolderVisualizer.Properties.Settings.Default.Properties)
 				{
-					var settingsPropertyName = settingsProperty as SettingsProperty;
-					if (settingsPropertyName == null) continue;
+					var settingsProperty = property as SettingsProperty;
+					if (settingsProperty == null) continue;
 
-					if (settingsPropertyName.PropertyType != typeof(string)) continue;
-					var type = typeof(AbSettings.Properties.Settings);
-					if (type.GetProperty(settingsPropertyName.Name) != null)
+					if (settingsProperty.PropertyType != typeof(string)) continue;
+					if (typeof(AbSettings.Properties.Settings).GetProperty(settingsProperty.Name) != null)
 					{
-						var prop = typeof(AbSettings.Properties.Settings).GetProperty(settingsPropertyName.Name);
-						prop.SetValue(AbSettings.Properties.Settings.Default, settingsPropertyName.DefaultValue, null);
+						var prop = typeof(AbSettings.Properties.Settings).GetProperty(settingsProperty.Name);
+						prop.SetValue(AbSettings.Properties.Settings.Default, settingsProperty.DefaultValue, null);
 					}
 					else
 					{
 						// Adding the same name twice throws if S_OtherSettings is a standard
 						// dictionary.
-						G.S_OtherSettings.Add(settingsPropertyName.Name, settingsPropertyName.DefaultValue as string);
+						G.S_OtherSettings.Add(settingsProperty.Name, settingsProperty.DefaultValue as string);
 					}
 				}
 
