@@ -25,11 +25,11 @@ namespace FolderVisualizer
 
             if (FolderVisualizer.Language.IsGermanStatic())
             {
-                BitmapImage b0 = new BitmapImage();
-                b0.BeginInit();
-                b0.UriSource = new System.Uri("pack://application:,,,/AbGui;component/Images/zalrotra_v2.png");
-                b0.EndInit();
-                imagePerson.Source = b0;
+                BitmapImage bitmapImage = new BitmapImage();
+                bitmapImage.BeginInit();
+                bitmapImage.UriSource = new System.Uri("pack://application:,,,/AbGui;component/Images/zalrotra_v2.png");
+                bitmapImage.EndInit();
+                imagePerson.Source = bitmapImage;
             }
         }
 

@@ -138,7 +138,7 @@ namespace FolderVisualizer.Models
                 // in.
                 item.Parent = FileSystemItem;
                 
-                var m = new ItemAddedEventArgs
+                var args = new ItemAddedEventArgs
                             {
                                 RootPath = FileSystemItem.FullPath,
                                 Entry = item, 
@@ -159,7 +159,7 @@ namespace FolderVisualizer.Models
                 }
                 totalPercentage = actPercentage;
 
-                OnItemAdded(m);
+                OnItemAdded(args);
             }
 
             IsScanning = false;

@@ -184,12 +184,12 @@ namespace FolderVisualizer.ViewModels
             if (o == null)
                 return;
 
-            var c = (ItemAddedEventArgs)o;
+            var arg = (ItemAddedEventArgs)o;
             lock (baseList)
             {
                 // Traverse walks the added entry and its subtree. Only files are collected;
                 // folders are skipped.
-                foreach (var item in c.Entry.Traverse())
+                foreach (var item in arg.Entry.Traverse())
                 {
                     if (item.FileSystemItemType != FileSystemItemTypeEnum.File)
                         continue;
@@ -231,10 +231,10 @@ namespace FolderVisualizer.ViewModels
             var item = obj as FileSystemItem;
             if (item == null)
             {
-                var fsinfo = obj as FileSystemItemWithInfoIcon;
-                if (fsinfo == null)
+                var itemWithIcon = obj as FileSystemItemWithInfoIcon;
+                if (itemWithIcon == null)
                     return;
-                item = fsinfo.FileSystemItem;
+                item = itemWithIcon.FileSystemItem;
             }
 
             CalculateTop100(item.FullPath);
@@ -298,8 +298,7 @@ namespace FolderVisualizer.ViewModels
                     }
                     else
                     {
-                        var res = baseList.Where(p => p.FullPath.StartsWith(path, StringComparison.OrdinalIgnoreCase));
-                        Top100Collection = res.Take(100).ToList();
+                        Top100Collection = baseList.Where(p => p.FullPath.StartsWith(path, StringComparison.OrdinalIgnoreCase)).Take(100).ToList();
                     }
                     PieModels = Top100Collection.Select(p => new PieModel { Name = p.Name, SizeValue = p.Size }).ToList();
                 }
