@@ -37,11 +37,11 @@ namespace FolderVisualizer.Factories
             {
                 return new AudioFileInfo(fileSystemItem);
             }
-            // Regel für .factory_hyperfile_temp prüfen
-            var hyperfiletInfo = new HyperfilFileInfoRule();
-            if (hyperfiletInfo.IsSupported(fileSystemItem))
+            // Regel für hiberfil.sys prüfen
+            var hyperfilInfo = new HyperfilFileInfoRule();
+            if (hyperfilInfo.IsSupported(fileSystemItem))
             {
-                // The hyperfile and pagefile views take no item; the others are built from it.
+                // The hiberfil.sys and pagefile.sys views take no item; the others are built from it.
                 return new HyperfilFileInfo();
             }
             // Regel für pagefile.sys prüfen
@@ -91,9 +91,9 @@ namespace FolderVisualizer.Factories
             {
                 return true;
             }
-            // Regel für .factory_hyperfile_temp prüfen
-            var hyperfiletInfo = new HyperfilFileInfoRule();
-            if (hyperfiletInfo.IsSupported(fileSystemItem))
+            // Regel für hiberfil.sys prüfen
+            var hyperfilInfo = new HyperfilFileInfoRule();
+            if (hyperfilInfo.IsSupported(fileSystemItem))
             {
                 return true;
             }
