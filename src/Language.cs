@@ -210,7 +210,7 @@ namespace FolderVisualizer
                         }
                         // Dictionary.Add throws on a duplicate key, which would abort the whole
                         // write.
-                        EnglishAttributeEntries.Add(prop, (string)((DefaultValueAttribute)myDefaultValues[0]).Value);
+                        EnglishAttributeEntries.Add(prop, propertyDefaultValue);
                     }
                     if (myGermanValues.Length == 1)
                     {
@@ -273,8 +273,7 @@ namespace FolderVisualizer
             string germanFileName = System.IO.Path.Combine(new[] { System.IO.Directory.GetCurrentDirectory() + @"\lang\de.lang" });
             if (GermanAttributeEntries.Count > 0 && System.IO.File.Exists(germanFileName))
             {
-                string targetDir = System.IO.Directory.GetCurrentDirectory() + @"\lang\de.lang";
-                LanguageInfo li = AbFlexTrans.AbFlexTrans.LoadFromFile(targetDir);
+                LanguageInfo li = AbFlexTrans.AbFlexTrans.LoadFromFile(germanFileName);
 
                 foreach (var item in GermanAttributeEntries)
                 {

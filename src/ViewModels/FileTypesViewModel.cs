@@ -319,7 +319,7 @@ namespace FolderVisualizer.ViewModels
             // _lastCheck is reset only when the rebuild finishes. Entries that arrive in the
             // meantime can therefore start further overlapping tasks, and the baseList lock makes
             // those tasks run one after another.
-            Task.Factory.StartNew(() => CreateFileTypeList(Convert.ToUInt64(_totalDriveSize)));
+            Task.Factory.StartNew(() => CreateFileTypeList(_totalDriveSize));
         }
 
         private void ScanningFinishedCallback(object obj)
@@ -328,7 +328,7 @@ namespace FolderVisualizer.ViewModels
             if (arg == null)
                 return;
 
-            Task.Factory.StartNew(() => CreateFileTypeList(Convert.ToUInt64(_totalDriveSize)));
+            Task.Factory.StartNew(() => CreateFileTypeList(_totalDriveSize));
         }
 
         /// <summary>
