@@ -77,7 +77,7 @@ namespace FolderVisualizer.Forms
 		private void ShowFileInformationDialog(object obj)
 		{
 			FileSystemItem item = obj as FileSystemItem;
-			if (obj == null) return;
+			if (item == null) return;
 
 			SpecialInfoUserControl = SpecialInfoFactory.GetSpecialInfoUserControl(item);
 			if (SpecialInfoUserControl == null) return;
