@@ -49,9 +49,9 @@ namespace FolderVisualizer
 					if (settingsProperty == null) continue;
 
 					if (settingsProperty.PropertyType != typeof(string)) continue;
-					if (typeof(AbSettings.Properties.Settings).GetProperty(settingsProperty.Name) != null)
+					var prop = typeof(AbSettings.Properties.Settings).GetProperty(settingsProperty.Name);
+					if (prop != null)
 					{
-						var prop = typeof(AbSettings.Properties.Settings).GetProperty(settingsProperty.Name);
 						prop.SetValue(AbSettings.Properties.Settings.Default, settingsProperty.DefaultValue, null);
 					}
 					else
